@@ -55,7 +55,6 @@ namespace UnityEngine
 	{
 		public Vector2 sizeDelta = new Vector2(300, 200);
 		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
-		public override string ToString() { return ("size " + sizeDelta + " " + base.ToString()).Trim(); }
 	}
 
 	public struct Vector2
@@ -296,7 +295,7 @@ namespace UnityEngine.UI
 	public class Image : Behaviour
 	{
 		public Sprite sprite;
-		public override string ToString() { return sprite == null ? "no image" : "image " + sprite; }
+		public override string ToString() { return (sprite == null ? "no image" : "image " + sprite) + " in " + ((RectTransform)transform).sizeDelta; }
 	}
 
 	public class Text : Behaviour

@@ -24,6 +24,7 @@ namespace UnityEngine
 
 		public static void Register(string name, Action build) { scenes[name] = build; }
 
+		public static IEnumerable<GameObject> Objects { get { return objects; } }
 		public static IEnumerable<GameObject> Roots { get { return objects.Where(o => o.transform.parent == null); } }
 
 		/// <summary>Builds the scene with every field set, then sends Awake and OnEnable to what is active.</summary>
@@ -44,13 +45,29 @@ namespace UnityEngine
 		/// <summary>Runs an action at the start of the next frame.</summary>
 		public static void Later(Action action) { later.Add(action); }
 
+		/// <summary>Like the engine, an exception in a script is logged and the frame goes on.</summary>
+		public static object Catch(Func<object> f)
+		{
+			try
+			{
+				return f();
+			}
+			catch (Exception e)
+			{
+				Debug.Log(e.GetBaseException());
+				return null;
+			}
+		}
+
+		static void Catch(Action a) { Catch(() => { a(); return null; }); }
+
 		public static void Frame()
 		{
 			frame++;
 			Time.time += Time.deltaTime;
 			List<Action> due = later;
 			later = new List<Action>();
-			foreach (Action a in due) a();
+			foreach (Action a in due) Catch(a);
 			List<MonoBehaviour> live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.Behaviours).ToList();
 			foreach (MonoBehaviour b in live)
 			{
@@ -224,7 +241,7 @@ namespace UnityEngine
 			MethodInfo m;
 			if (!messages.TryGetValue(key, out m))
 				messages[key] = m = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			return m == null ? null : m.Invoke(this, args);
+			return m == null ? null : Engine.Catch(() => m.Invoke(this, args));
 		}
 
 		internal void Activate()
@@ -303,7 +320,7 @@ namespace UnityEngine
 
 		internal void Step()
 		{
-			if (!routine.MoveNext() || stopped)
+			if (!(bool)(Engine.Catch(() => routine.MoveNext()) ?? false) || stopped)
 			{
 				done = true;
 				Engine.running.Remove(this);
