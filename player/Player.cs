@@ -225,9 +225,9 @@ public static class Player
 		GameObject SideMenu = Ui("SideMenu", can);
 		SideMenu.AddComponent<Animator>();
 		List<GameObject> SideButtons = Many(7, i => Ui("SideButtons" + i, SideMenu));
+		Buttons.ForEach(b => b.AddComponent<Image>());
 		foreach (GameObject b in Buttons.Concat(SideButtons))
 		{
-			b.AddComponent<Image>();
 			Label("Text", b);
 			Label("Id", b, (b.transform.parent.gameObject == Home ? Buttons : SideButtons).IndexOf(b).ToString());
 		}
