@@ -4,6 +4,7 @@
 // typed command a line.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -15,7 +16,8 @@ public static class Player
 {
 	public static void Main()
 	{
-		Start();
+		Start(1);
+		Console.WriteLine(Show());
 		string line;
 		while (!Engine.quit && (line = Console.ReadLine()) != null)
 		{
@@ -24,8 +26,8 @@ public static class Player
 		}
 	}
 
-	/// <summary>A fresh start of the app: the menu scene, loaded and run for one frame.</summary>
-	public static void Start()
+	/// <summary>A fresh start of the app: the menu scene, loaded and run for that much game time.</summary>
+	public static void Start(float seconds)
 	{
 		Engine.quit = false;
 		Time.timeScale = 1;
@@ -35,7 +37,7 @@ public static class Player
 		Engine.Register("test", Menu);
 		Engine.Register("highway_test", Highway);
 		Engine.Load("test");
-		Engine.Frame();
+		Do("wait " + seconds.ToString(CultureInfo.InvariantCulture));
 	}
 
 	/// <summary>Carries out one command and says what went wrong, or what "show" shows.</summary>
@@ -49,7 +51,9 @@ public static class Player
 			case "": return "";
 			case "show": return Show();
 			case "wait":
-				float end = Time.time + float.Parse(rest);
+				float seconds;
+				if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return "no time " + rest;
+				float end = Time.time + seconds;
 				while (Time.time < end - 0.0001f && !Engine.quit) Engine.Frame();
 				return "";
 			case "click": return Click(args);
@@ -102,9 +106,10 @@ public static class Player
 	static string Touch(string[] args)
 	{
 		TouchPhase phase;
+		float y;
 		if (args.Length == 1 && args[0] == "none") Input.touches = new Touch[0];
-		else if (args.Length == 2 && Enum.TryParse(args[0], true, out phase))
-			Input.touches = new[] { new Touch { phase = phase, position = new Vector2(0, float.Parse(args[1])) } };
+		else if (args.Length == 2 && Enum.TryParse(args[0], true, out phase) && float.TryParse(args[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+			Input.touches = new[] { new Touch { phase = phase, position = new Vector2(0, y) } };
 		else return "no touch " + string.Join(" ", args);
 		Engine.Frame();
 		// A finger that began or moved is then held still; one that ended is lifted.

@@ -120,6 +120,26 @@ public class DataForDefaultPage : MonoBehaviour {
                 scrMedia.m_strFileName = HomeData.slide[category,2].video_url;
                 scrMedia.Load(scrMedia.m_strFileName);
             }
+            // The first two images are the disclaimer's; ChangeSlides sizes them from Tx1.
+            JsonData ImagesArray = JsonDefault[Fname]["images"];
+            for (int i = 0; i < ImagesArray.Count && i < 2; i++)
+            {
+                if (HomeData.slide[category,2].images[i] == null)
+                {
+                    yield return StartCoroutine(GetFile(FileUrl, ImagesArray[i]["name"].ToString()));
+                    if (DownloadedData.error == null && DownloadedData.text != null)
+                    {
+                        Texture2D tx = new Texture2D(1, 1);
+                        DownloadedData.LoadImageIntoTexture(tx);
+                        HomeData.slide[category,2].images[i] = Sprite.Create(tx, new Rect(0, 0, tx.width, tx.height), new Vector2(0.5f, 0.5f));
+                        ChangeSlides.Tx1 = tx;
+                    }
+                }
+                else
+                {
+                    ChangeSlides.Tx1 = HomeData.slide[category,2].images[i].texture;
+                }
+            }
         }
     }
 

@@ -124,8 +124,8 @@ public class HomeData : MonoBehaviour {
 		{
 			if (i < 7) {
 				string ImageName = Home [TName] [i] ["icon"].ToString ();
-				// Icons are fetched one after another. On a failed download IconImage keeps the
-				// previous icon, so a button may show the wrong picture.
+				// Icons are fetched one after another. A failed download leaves IconImage null, so
+				// that button shows no icon.
 				yield return StartCoroutine (GetImageData (ImageUrl, ImageName));
 				// Index 6 has no main button, only a side button, so Buttons needs 6 entries and
 				// SideButtons needs 7.
@@ -141,6 +141,8 @@ public class HomeData : MonoBehaviour {
 				}
 			}
 		}
+		Reputation_id = Categories [0];
+		Engineering_id = Categories [1];
 		Loading.SetActive (false);
 	}
 	IEnumerator GetImageData(string ImgUrl,string FileName)
@@ -155,6 +157,7 @@ public class HomeData : MonoBehaviour {
 			img.LoadImageIntoTexture (tx);
 			IconImage = Sprite.Create (tx, new Rect (0.0f, 0.0f, tx.width, tx.height), new Vector2 (0.5f, 0.5f));
 		} else {
+			IconImage = null;
 			Debug.Log ("Image Not Seen");
 		}
 	}

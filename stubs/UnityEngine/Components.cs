@@ -137,7 +137,7 @@ namespace UnityEngine
 			r.material = new Material { shader = material.shader, mainTexture = material.mainTexture };
 			return r;
 		}
-		public override string ToString() { return "shows " + material.mainTexture + (material.shader == null ? "" : " shader " + material.shader); }
+		public override string ToString() { return ((material.mainTexture == null ? "" : "shows " + material.mainTexture) + (material.shader == null ? "" : " shader " + material.shader)).Trim(); }
 	}
 
 	public class SpriteRenderer : Renderer
