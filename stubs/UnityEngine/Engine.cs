@@ -260,14 +260,12 @@ namespace UnityEngine
 
 		internal void Deactivate()
 		{
-			running().ForEach(c => c.stopped = true);
+			foreach (Coroutine c in Engine.running.Where(c => c.owner == this)) c.stopped = true;
 			Engine.running.RemoveAll(c => c.owner == this);
 			if (!onEnabled) return;
 			onEnabled = false;
 			Send("OnDisable");
 		}
-
-		List<Coroutine> running() { return Engine.running.Where(c => c.owner == this).ToList(); }
 
 		/// <summary>Runs the routine to its first yield at once; the frames resume it.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
