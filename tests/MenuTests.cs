@@ -49,11 +49,11 @@ public class MenuTests
 	{
 		App.Start("click ChangeSlides.ClickHamburger");
 		Animator menu = App.Get<Animator>("SideMenu");
-		Assert.True(menu.GetBool("IsDisplayed"));
+		Assert.Equal("IsDisplayed=True", menu.ToString());
 		App.Do("click ChangeSlides.ClickHamburger");
-		Assert.False(menu.GetBool("IsDisplayed"));
+		Assert.Equal("IsDisplayed=False", menu.ToString());
 		App.Do("click ChangeSlides.ClickHamburger", "click ChangeSlides.EnableDisclaimer");
-		Assert.False(menu.GetBool("IsDisplayed"));
+		Assert.Equal("IsDisplayed=False", menu.ToString());
 		App.Do("click Hamburger.HideHamburger");
 		Assert.False(App.Active("Hamburg"));
 		App.Do("click Hamburger.ShowHamburger");

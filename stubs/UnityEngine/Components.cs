@@ -179,7 +179,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		public void SetBool(string n, bool value) { bools[n] = value; }
-		public bool GetBool(string n) { return bools.ContainsKey(n) && bools[n]; }
 		public override string ToString() { return string.Join(" ", bools.Select(b => b.Key + "=" + b.Value)); }
 	}
 

@@ -20,7 +20,7 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient();
 		readonly string url;
-		public readonly byte[] bytes = new byte[0];
+		readonly byte[] bytes = new byte[0];
 		public readonly string error;
 
 		public WWW(string url) : this(url, null) { }
@@ -40,7 +40,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isDone { get { return true; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 		string fileName { get { return Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath); } }
 
