@@ -20,7 +20,7 @@ namespace UnityEngine
 		internal static bool loading;
 		public static bool quit;
 		public static string scene;
-		public static int frame;
+		internal static int frame;
 
 		public static void Register(string name, Action build) { scenes[name] = build; }
 
