@@ -31,6 +31,7 @@ public static class Player
 	{
 		Engine.quit = false;
 		Time.timeScale = 1;
+		Time.time = 0;
 		Input.touches = new Touch[0];
 		Input.deviceOrientation = DeviceOrientation.Portrait;
 		Handheld.movie = null;

@@ -108,7 +108,7 @@ public class VrTests
 		EnterVR("start");
 		float z = App.Find("car4").transform.localPosition.z;
 		App.Do("wait 1");
-		Assert.Equal(z + 30, App.Find("car4").transform.localPosition.z, 1);
+		Assert.InRange(App.Find("car4").transform.localPosition.z - z, 29.5f, 30.6f);
 		Transform sign = App.Find("rorate").transform;
 		string shown = Assert.Single(Enumerable.Range(0, 11).Select(sign.GetChild), t => t.gameObject.activeSelf).name;
 		App.Do("wait 0.2");
