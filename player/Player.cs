@@ -210,9 +210,9 @@ public static class Player
 		gesture.Instruction = Go("Instruction", TimeMachine);
 		gesture.Photos = Many(16, i => Go("Photos" + i, TimeMachine));
 		gesture.PhotoY = Many(16, i => 5f * i);
-		foreach (GameObject photo in gesture.Photos)
+		for (int i = 0; i < 16; i++)
 		{
-			int i = gesture.Photos.IndexOf(photo);
+			GameObject photo = gesture.Photos[i];
 			photo.transform.localPosition = new Vector3(0, -10 * i, -960 + 20 * i);
 			photo.AddComponent<SpriteRenderer>().sprite = Sprite("photo" + i);
 			photo.AddComponent<FadeAway>();
@@ -232,11 +232,12 @@ public static class Player
 		SideMenu.AddComponent<Animator>();
 		List<GameObject> SideButtons = Many(7, i => Ui("SideButtons" + i, SideMenu));
 		Buttons.ForEach(b => b.AddComponent<Image>());
-		foreach (GameObject b in Buttons.Concat(SideButtons))
-		{
-			Label("Text", b);
-			Label("Id", b, (b.transform.parent.gameObject == Home ? Buttons : SideButtons).IndexOf(b).ToString());
-		}
+		foreach (List<GameObject> list in new[] { Buttons, SideButtons })
+			for (int i = 0; i < list.Count; i++)
+			{
+				Label("Text", list[i]);
+				Label("Id", list[i], i.ToString());
+			}
 		GameObject Loading = Ui("Loading", can, false);
 		GameObject BlueBackImage = Ui("BlueBackImage", can);
 
@@ -439,11 +440,11 @@ public static class Player
 		cam.AddComponent<GvrHead>();
 		GameObject cars = Go("cars", null);
 		List<GameObject> car = Many(7, i => Go("car" + (i + 1), cars));
-		foreach (GameObject c in car)
+		for (int i = 0; i < car.Count; i++)
 		{
-			Sound(c, "engine", 5).Play();
-			c.AddComponent<car_move>().speed = 10;
-			c.transform.localPosition = new Vector3(5 * car.IndexOf(c), 0, 0);
+			Sound(car[i], "engine", 5).Play();
+			car[i].AddComponent<car_move>().speed = 10;
+			car[i].transform.localPosition = new Vector3(5 * i, 0, 0);
 		}
 		Transform board = Go("board", null, false).transform;
 		Go("yes", board.gameObject).AddComponent<SpriteRenderer>();

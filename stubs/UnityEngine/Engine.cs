@@ -106,7 +106,7 @@ namespace UnityEngine
 			GameObject go = original as GameObject;
 			if (go == null) return (Object)original.MemberwiseClone();
 			GameObject copy = go.Copy(go.name + "(Clone)", null);
-			if (!Engine.loading) copy.Activate();
+			if (!Engine.loading && copy.activeSelf) copy.Activate();
 			return copy;
 		}
 	}

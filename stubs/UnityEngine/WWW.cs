@@ -86,11 +86,8 @@ namespace UnityEngine
 		public Object LoadAsset(string name)
 		{
 			if (!paths.Contains(name)) return null;
-			bool loading = Engine.loading;
-			Engine.loading = true;
 			GameObject top = Build(name, null);
 			top.AddComponent<Animation>();
-			Engine.loading = loading;
 			List<GameObject> tree = top.Tree().ToList();
 			Engine.objects.RemoveAll(tree.Contains);
 			return top;
