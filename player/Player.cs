@@ -57,14 +57,18 @@ public static class Player
 				float end = Time.time + seconds;
 				while (Time.time < end - 0.0001f && !Engine.quit) Engine.Frame();
 				return "";
-			case "click": return Click(args);
+			case "click":
+			case "touch":
+				// While a full-screen movie plays, a tap or touch ends it and reaches nothing else.
+				if (Handheld.movie != null) Handheld.movie = null;
+				else return w[0] == "click" ? Click(args) : Touch(args);
+				break;
 			case "open":
 			case "close":
 				GameObject o = Find(rest);
 				if (o == null) return "no object " + rest;
 				o.SetActive(w[0] == "open");
 				break;
-			case "touch": return Touch(args);
 			case "tilt":
 				DeviceOrientation d;
 				if (!Enum.TryParse(rest, true, out d)) return "no orientation " + rest;
@@ -97,7 +101,7 @@ public static class Player
 		MethodInfo m = c == null ? null : c.GetType().GetMethod(cm[1], BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
 		if (m == null) return "no button for " + (args.Length > 0 ? args[0] : "");
 		GameObject tapped = args.Length > 1 ? Find(args[1]) : null;
-		if (args.Length > 1 && tapped == null) return "no object " + args[1];
+		if (args.Length > 1 && (tapped == null || !tapped.activeInHierarchy)) return "no object " + args[1];
 		EventSystem.current.currentSelectedGameObject = tapped;
 		Engine.Catch(() => m.Invoke(c, null));
 		Engine.Frame();
@@ -374,7 +378,7 @@ public static class Player
 		GameObject Slider = Ui("Slider", Reputation);
 		GameObject Pre1 = Ui("Pre1", Slider);
 		GameObject Pre2Reputation = Ui("Pre2Reputation", Slider, false);
-		Sound(Pre2Reputation, null, 0);
+		Sound(Pre2Reputation, null, 0).playOnAwake = true;
 		Pre1.AddComponent<HideSlide>().Pre2 = Pre2Reputation;
 		GameObject ReputationDefault = Ui("ReputationDefault", Slider, false);
 		Label("Text", Ui("Heading", ReputationDefault));
@@ -434,7 +438,7 @@ public static class Player
 		Animation anim = truck.AddComponent<Animation>();
 		GameObject empty = Go("Empty", Go("rig", truck));
 		GameObject camholder = Go("camholder", null);
-		Sound(camholder, "wind", 20).Play();
+		Sound(camholder, "wind", 20).playOnAwake = true;
 		GameObject cam = Go("cam", camholder);
 		cam.AddComponent<Camera>();
 		cam.AddComponent<GvrHead>();
@@ -442,7 +446,7 @@ public static class Player
 		List<GameObject> car = Many(7, i => Go("car" + (i + 1), cars));
 		for (int i = 0; i < car.Count; i++)
 		{
-			Sound(car[i], "engine", 5).Play();
+			Sound(car[i], "engine", 5).playOnAwake = true;
 			car[i].AddComponent<car_move>().speed = 10;
 			car[i].transform.localPosition = new Vector3(5 * i, 0, 0);
 		}
@@ -488,7 +492,7 @@ public static class Player
 		change.thallu = new AudioClip("closing", 26);
 
 		GameObject crash = Go("cam_hit_truck", null);
-		Sound(crash, "truck", 10).Play();
+		Sound(crash, "truck", 10).playOnAwake = true;
 		cam_hit_truck hit = crash.AddComponent<cam_hit_truck>();
 		hit.cam = cam.transform;
 		hit.empty = empty.transform;

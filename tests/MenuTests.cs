@@ -239,6 +239,9 @@ public class MenuTests
 		App.Do("click VideoController.PlayMovie");
 		Assert.Equal("Teaser.mp4", Handheld.movie);
 		App.Do("click ChangeSlides.EnableHomePage");
+		Assert.Null(Handheld.movie);
+		Assert.Equal("paused", Video.state);
+		App.Do("click ChangeSlides.EnableHomePage");
 		Assert.Equal("unloaded", Video.state);
 		Assert.Null(Video.m_strFileName);
 	}

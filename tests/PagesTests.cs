@@ -38,6 +38,7 @@ public class PagesTests
 		App.Do("wait 0.2");
 		Assert.False(App.Active("Slider/Pre1"));
 		Assert.True(App.Active("Pre2Reputation"));
+		Assert.True(App.Get<AudioSource>("Pre2Reputation").isPlaying);
 	}
 
 	[Fact]

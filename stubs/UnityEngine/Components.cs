@@ -150,7 +150,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying, mute;
+		public bool isPlaying, mute, playOnAwake;
 		public AudioClip oneShot;
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; oneShot = null; }

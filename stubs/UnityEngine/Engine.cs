@@ -176,6 +176,7 @@ namespace UnityEngine
 
 		internal void Activate()
 		{
+			foreach (AudioSource a in components.OfType<AudioSource>().Where(a => a.playOnAwake && a.enabled)) a.Play();
 			foreach (MonoBehaviour b in Behaviours) b.Activate();
 			foreach (Transform child in transform.Children.ToList())
 				if (child.gameObject.activeInHierarchy) child.gameObject.Activate();
