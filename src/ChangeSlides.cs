@@ -122,7 +122,7 @@ public class ChangeSlides : MonoBehaviour {
         MorePage.SetActive(false);
 
         Disclaimer.SetActive(false);
-        Disclaimer.SetActive(false);
+        Vr_mode_page.SetActive(false);
     }
 
     public void EnablePre1()
@@ -142,6 +142,7 @@ public class ChangeSlides : MonoBehaviour {
         }
         Home.SetActive(false);
         Disclaimer.SetActive(false);
+        Vr_mode_page.SetActive(false);
         Pre2.SetActive(false);
         DefaultPage.SetActive(false);
         MorePage.SetActive(false);
@@ -171,6 +172,7 @@ public class ChangeSlides : MonoBehaviour {
         DefaultPage.SetActive(false);
         MorePage.SetActive(false);
         Disclaimer.SetActive(false);
+        Vr_mode_page.SetActive(false);
         HomeData.ishome = false;
 
     }
@@ -199,6 +201,7 @@ public class ChangeSlides : MonoBehaviour {
         DefaultPage.SetActive(true);
         MorePage.SetActive(false);
         Disclaimer.SetActive(false);
+        Vr_mode_page.SetActive(false);
         StopVideoPlaying();
         // The default page shares the video player, so it is re-enabled after the stop above.
         VideoPage();
@@ -220,6 +223,7 @@ public class ChangeSlides : MonoBehaviour {
         StopVideoPlaying();
         VideoPlayer.SetActive(false);
         Disclaimer.SetActive(false);
+        Vr_mode_page.SetActive(false);
     }
 
     public void EnableDisclaimer()
@@ -233,6 +237,7 @@ public class ChangeSlides : MonoBehaviour {
         DefaultPage.SetActive(false);
         MorePage.SetActive(false);
         Disclaimer.SetActive(true);
+        Vr_mode_page.SetActive(false);
         BlueBackImage.SetActive(false);
         StopVideoPlaying();
         VideoPlayer.SetActive(false);
@@ -307,6 +312,7 @@ public class ChangeSlides : MonoBehaviour {
             DefaultPage.SetActive(false);
             MorePage.SetActive(false);
             Disclaimer.SetActive(false);
+            Vr_mode_page.SetActive(false);
         }
         else {
             Disclaimer.transform.FindChild("AutoPlayImage").GetComponent<Image>().sprite = HomeData.slide[HomeData.Current_Index, 2].images[0];
@@ -415,8 +421,7 @@ public class ChangeSlides : MonoBehaviour {
 	
 	public void VR_scene()
 	{
-		// The VR page is turned on before the rest are hidden; it is not in any other switch, so
-		// it stays on until something else turns it off.
+		// The VR page is turned on before the rest are hidden; every other switch turns it off.
 		Vr_mode_page.SetActive (true);
 		HideSideMenu();
 		StopVideoPlaying();

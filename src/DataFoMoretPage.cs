@@ -57,12 +57,12 @@ public class DataFoMoretPage : MonoBehaviour {
             Debug.Log("Success");
             MorePageJson = JsonMapper.ToObject(data.text);
             yield return StartCoroutine(DatasForMore(MorePageJson, "more"));
-            // On error the loading indicator stays on, since only the success path hides it.
             Loading.SetActive(false);
         }
         else
         {
             Debug.Log("Error getting data" + data.error);
+            Loading.SetActive(false);
         }
     }
 
@@ -96,9 +96,9 @@ public class DataFoMoretPage : MonoBehaviour {
                     // panels.
                     if (VideosArray.Count > 0)
                     {
-                        // The cache key is the video URL; once it is set, the thumbnail is taken
-                        // from the cache even if its download had failed and left it null.
-                        if (HomeData.slide[category,3].MoreUrls[i] == null)
+                        // The cache key is the video URL with its thumbnail; a thumbnail whose
+                        // download had failed is fetched again.
+                        if (HomeData.slide[category,3].MoreUrls[i] == null || HomeData.slide[category,3].MoreThumps[i] == null)
                         {
                             ThumbName = VideosArray[0]["video_thumb"].ToString();
                             yield return StartCoroutine(GetFile(FileUrl, ThumbName));
@@ -109,8 +109,7 @@ public class DataFoMoretPage : MonoBehaviour {
                                 HomeData.slide[category,3].MoreThumps[i] = Sprite.Create(tx, new Rect(0, 0, tx.width, tx.height), new Vector2(0.5f, 0.5f));
                                 panels[i].transform.FindChild("Button").GetComponent<Image>().sprite = HomeData.slide[category,3].MoreThumps[i];
                             }
-                            // The URL is stored even when the thumbnail fails, so a failed
-                            // thumbnail is not retried on later visits.
+                            // The URL is stored even when the thumbnail fails.
                             HomeData.slide[category, 3].MoreUrls[i] = FileUrl + VideosArray[0]["name"].ToString();
                             panels[i].transform.FindChild("Button").transform.FindChild("Url").GetComponent<Text>().text = HomeData.slide[category,3].MoreUrls[i];
                         }

@@ -64,6 +64,7 @@ public class DataForDefaultPage : MonoBehaviour {
         else
         {
             Debug.Log("Error getting data" + data.error);
+            Loading.SetActive(false);
         }
     }
 
@@ -91,7 +92,7 @@ public class DataForDefaultPage : MonoBehaviour {
 
             
             //if not the store the image and video details in HomeData
-            if (HomeData.slide[category,2].video_url == null)
+            if (HomeData.slide[category,2].video_url == null || HomeData.slide[category,2].video_thumb == null)
             {
                 Debug.Log("Videofor"+category);
                 JsonData VideosArray = JsonDefault[Fname]["videos"];
@@ -107,8 +108,8 @@ public class DataForDefaultPage : MonoBehaviour {
                         HomeData.slide[category,2].video_thumb = Sprite.Create(tx, new Rect(0, 0, tx.width, tx.height), new Vector2(0.5f, 0.5f));
                         VideoPlayer.transform.FindChild("Thumbline").GetComponent<Image>().sprite = HomeData.slide[category,2].video_thumb;
                     }
-                    // The URL is cached even when the thumbnail download failed, leaving a null
-                    // thumbnail that is never fetched again.
+                    // The URL is cached even when the thumbnail download failed; a missing thumbnail
+                    // is fetched again on the next visit.
                     HomeData.slide[category,2].video_url = FileUrl + VideosArray[0]["name"].ToString();
                     scrMedia.m_strFileName = HomeData.slide[category,2].video_url;
                     scrMedia.Load(scrMedia.m_strFileName);

@@ -27,6 +27,7 @@ public class DataForPre1 : MonoBehaviour
     {
         Pre1Url = "http://slides.example/api/getSlides";
         Pre1.GetComponent<AudioSource>().clip = null;
+        cliplength = 10;
         StartCoroutine(GetPre1Data());
 
     }
@@ -67,12 +68,13 @@ public class DataForPre1 : MonoBehaviour
         {
 
             Debug.Log("Error getting data" + data.error);
+            Loading.SetActive(false);
         }
 
     }
     IEnumerator DatasForPrecursor(JsonData JsonAutoPlay, string Fname)
     {
-        if (JsonAutoPlay.Count > 0)
+        if (JsonAutoPlay[Fname].Count > 0)
         {
             string type = JsonAutoPlay[Fname][0]["type"].ToString();
             if(type == "autoplay")

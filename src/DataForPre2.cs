@@ -67,12 +67,13 @@ public class DataForPre2 : MonoBehaviour
         {
 
             Debug.Log("Error getting data" + data.error);
+            Loading.SetActive(false);
         }
 
     }
     IEnumerator DatasForPrecursor(JsonData JsonAutoPlay, string Fname)
     {
-        if (JsonAutoPlay.Count > 1)
+        if (JsonAutoPlay[Fname].Count > 1)
         {
             string type = JsonAutoPlay[Fname][1]["type"].ToString();
             if (type == "autoplay")
@@ -126,7 +127,7 @@ public class DataForPre2 : MonoBehaviour
                     Pre2.GetComponent<AudioSource>().Play();
                 }
 
-                if (HomeData.slide[category, 1].video_url == null)
+                if (HomeData.slide[category, 1].video_url == null || HomeData.slide[category, 1].video_thumb == null)
                 {
 
                     JsonData VideoArray = JsonAutoPlay[Fname][1]["videos"];

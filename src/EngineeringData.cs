@@ -47,7 +47,7 @@ public class EngineeringData : MonoBehaviour
         {
             Debug.Log("Success");
             EngineeringJson = JsonMapper.ToObject(data.text);
-            var picture = EngineeringJson["autoplay"][0]["images"];
+            var picture = EngineeringJson["autoplay"].Count > 0 ? EngineeringJson["autoplay"][0]["images"] : null;
             Loading.SetActive(true);
             yield return StartCoroutine(DatasForPrecursor(EngineeringJson, "autoplay"));
             yield return StartCoroutine(DatasForDefualt(EngineeringJson, "default"));
@@ -87,7 +87,7 @@ public class EngineeringData : MonoBehaviour
                         }
                     }
                 }
-                else if (i == 1)
+                else if (i == 1 && JEngineering[Fname][i]["assets"].Count > 0)
                 {
                     string FUrl = JEngineering[Fname][i]["assets_file_url"].ToString();
                     JsonData assetsArray = JEngineering[Fname][i]["assets"];
@@ -99,11 +99,16 @@ public class EngineeringData : MonoBehaviour
 
                         AssetBundle bundle = DownloadedData.assetBundle;
                         Debug.Log("this is a " + bundle);
+                        // Parts from an earlier enable are replaced, not added to.
+                        foreach (GameObject part in new GameObject[] { housing, sleeve, gusher, threadedhole, dustboot })
+                            if (part != null) Destroy(part);
                         housing = (GameObject)Instantiate(bundle.LoadAsset("housing"));
                         sleeve = (GameObject)Instantiate(bundle.LoadAsset("sleeve"));
                         gusher = (GameObject)Instantiate(bundle.LoadAsset("gusher"));
                         threadedhole = (GameObject)Instantiate(bundle.LoadAsset("threadedhole"));
                         dustboot = (GameObject)Instantiate(bundle.LoadAsset("dustboot"));
+                        // The parts are copies, so the bundle is unloaded and the next enable can load it again.
+                        bundle.Unload(false);
                         sleeve.transform.parent = Pre2Engineering.gameObject.transform;
                         dustboot.transform.parent = Pre2Engineering.gameObject.transform;
                         sleeve.transform.parent = Pre2Engineering.gameObject.transform;

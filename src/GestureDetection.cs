@@ -108,6 +108,10 @@ public class GestureDetection : MonoBehaviour {
 					}
 				}
 			}
+		} else {
+			// A finger lifted while another touches is never seen ended, so more or fewer
+			// fingers end the drag.
+			isDown = false;
 		}
 	}
 }

@@ -114,6 +114,7 @@ public class HomeData : MonoBehaviour {
 		else 
 		{
 			Debug.Log ("Error getting data" + data.error);
+			Loading.SetActive (false);
 		}
 	}
 	IEnumerator HomeJsonParse(JsonData Home,string TName)

@@ -44,8 +44,7 @@ public class ReputationData : MonoBehaviour {
 		{
 			Debug.Log ("Success");
 			ReputationJson = JsonMapper.ToObject (data.text);
-			// This throws if "autoplay" is empty, before Loading is shown.
-			JsonData picture = ReputationJson ["autoplay"] [0] ["images"];
+			JsonData picture = ReputationJson ["autoplay"].Count > 0 ? ReputationJson ["autoplay"] [0] ["images"] : null;
 			Loading.SetActive (true);
 			// The three sections run one after another because they share DownloadedData.
 			yield return StartCoroutine(DatasForPrecursor (ReputationJson,"autoplay"));

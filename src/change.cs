@@ -213,8 +213,9 @@ public class change : MonoBehaviour {
 			car1.GetComponent<AudioSource> ().Stop ();
 			car2.GetComponent<AudioSource> ().Stop ();
 			car3.GetComponent<AudioSource> ().Stop ();
-			// True for -1 through 2, so question 3 never starts another.
-			if (count <= 3 && count!=3) {
+			// True for 0 through 2: no question is pending or playing (-1), and question 3 never
+			// starts another.
+			if (count >= 0 && count < 3) {
 				StartCoroutine (wait ());
 			}
 		}

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using LitJson;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +42,24 @@ static class App
 	public static T Get<T>(string path) where T : class { return Find(path).GetComponent<T>(); }
 
 	public static bool Active(string path) { return Find(path).activeInHierarchy; }
+
+	/// <summary>Serves an edited copy of a JSON file of the server's data while the action runs.</summary>
+	public static void Edited(string file, Action<JsonData> edit, Action action)
+	{
+		string path = Path.Combine(ContentServer.data, file);
+		string text = File.ReadAllText(path);
+		JsonData json = JsonMapper.ToObject(text);
+		edit(json);
+		File.WriteAllText(path, json.ToJson());
+		try
+		{
+			action();
+		}
+		finally
+		{
+			File.WriteAllText(path, text);
+		}
+	}
 
 	/// <summary>Hides a file of the server's data while the action runs.</summary>
 	public static void Without(string file, Action action)

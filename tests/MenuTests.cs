@@ -24,6 +24,8 @@ public class MenuTests
 		Assert.Equal("icon3", Sprite("Buttons2"));
 		Assert.Equal("  About Us", App.Get<Text>("SideButtons6/Text").text);
 		Assert.Equal(new[] { "1", "2", "3", "4", "5", "6", "7" }, HomeData.Categories.Take(7));
+		App.Without("categories.json", () => App.Start());
+		Assert.False(App.Active("Loading"));
 	}
 
 	[Fact]
@@ -220,7 +222,12 @@ public class MenuTests
 		App.Do("click ChangeSlides.EnableDefaultPage", "wait 1");
 		Assert.Equal("", App.Get<Text>("DefaultPage/Heading/Text").text ?? "");
 		Assert.Null(Video.m_strFileName);
-		Assert.True(App.Active("Loading"));
+		Assert.False(App.Active("Loading"));
+		foreach (string page in new[] { "EnablePre1", "EnablePre2", "EnableMorePage" })
+		{
+			App.Do("click ChangeSlides." + page, "wait 1");
+			Assert.False(App.Active("Loading"));
+		}
 	}
 
 	[Fact]
@@ -324,6 +331,8 @@ public class MenuTests
 		Assert.Equal(new[] { page }, pages.Where(App.Active));
 		Assert.NotEqual("playing", Video.state);
 		Assert.Equal(ishome, HomeData.ishome);
+		App.Do("click ChangeSlides.VR_scene", "click ChangeSlides." + method);
+		Assert.Equal(new[] { page }, pages.Where(App.Active));
 	}
 
 	[Fact]

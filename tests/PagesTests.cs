@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -22,6 +23,8 @@ public class PagesTests
 		Assert.Equal(new[] { 0, 1, 2 }.Select(i => Files + "more1_" + i + ".mp4"), ReputationData.ReputationMoreVideoUrls.Take(3));
 		Assert.Equal("more1_2", Sprite("More2/Image"));
 		Assert.Equal("Reputation story 3", App.Get<Text>("More2/Text").text);
+		App.Edited("slides1.json", slides => ((IList)slides["autoplay"]).Clear(), () => App.Start("open Reputation", "wait 1"));
+		Assert.Equal("Reputation at a glance", App.Get<Text>("ReputationDefault/Heading/Text").text);
 	}
 
 	[Fact]
@@ -72,5 +75,10 @@ public class PagesTests
 		App.Do("click EngineeringData.onclick_dustboot");
 		Assert.Equal(new[] { "dustboot(Clone)" }, Enumerable.Range(0, 5).Select(parts.GetChild).Where(t => t.gameObject.activeSelf).Select(t => t.name));
 		Assert.True(App.Get<Animation>("Pre2Engineering/dustboot(Clone)").isPlaying);
+		App.Do("close Engineering", "open Engineering", "wait 3");
+		Assert.Equal(5, parts.childCount);
+		Assert.True(App.Active("Pre2Engineering/housing(Clone)"));
+		App.Edited("slides2.json", slides => ((IList)slides["autoplay"]).Clear(), () => App.Start("open Engineering", "wait 3"));
+		Assert.Equal("Engineering at a glance", App.Get<Text>("EngineeringDefault/Heading/Text").text);
 	}
 }

@@ -17,12 +17,14 @@ public class VrTests
 	public void QuizPlaysTheIntroThenTheQuestionsAndAPassingCarBringsTheNext()
 	{
 		EnterVR("start");
-		App.Do("wait 40");
+		App.Do("wait 40", "hit change car");
 		Assert.False(App.Active("board"));
 		App.Do("wait 5");
 		Assert.Equal("question1", Board);
 		Assert.Equal("question1", App.Get<AudioSource>("change").oneShot.name);
 		Assert.True(App.Active("billboard"));
+		App.Do("wait 6");
+		Assert.Equal("question1", Board);
 		App.Do("hit change car", "wait 9.9");
 		Assert.Equal("question1", Board);
 		App.Do("wait 0.2");

@@ -109,6 +109,14 @@ namespace UnityEngine
 			if (!Engine.loading && copy.activeSelf) copy.Activate();
 			return copy;
 		}
+
+		/// <summary>Takes the object and its children out of the scene, at once.</summary>
+		public static void Destroy(Object obj)
+		{
+			GameObject go = (GameObject)obj;
+			go.transform.SetParent(null, false);
+			Engine.objects.RemoveAll(go.Tree().ToList().Contains);
+		}
 	}
 
 	public class GameObject : Object

@@ -75,7 +75,7 @@ namespace UnityEngine
 
 	public class AssetBundle : Object
 	{
-		readonly string[] paths;
+		string[] paths;
 
 		internal AssetBundle(string list)
 		{
@@ -92,6 +92,9 @@ namespace UnityEngine
 			Engine.objects.RemoveAll(tree.Contains);
 			return top;
 		}
+
+		/// <summary>After this the bundle loads nothing; the objects built from it stay.</summary>
+		public void Unload(bool unloadAllLoadedObjects) { paths = new string[0]; }
 
 		GameObject Build(string path, Transform parent)
 		{
