@@ -93,7 +93,7 @@ public class ChangeSlides : MonoBehaviour {
     void StopVideoPlaying()
     {
         scrMedia.Stop();
-        ri.texture = (Texture)bl;
+        ri.texture = bl;
         small.transform.localPosition = new Vector3(2.29f, 327.0f, 0.0f);
         small.transform.localEulerAngles = new Vector3(0.0f, 0.0f, 0.0f);
         small.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -327,7 +327,7 @@ public class ChangeSlides : MonoBehaviour {
 	public void SetCategories() {
         // The clicked button's hidden "Id" child picks the category; ids outside "0" to "5" change
         // nothing.
-        string id = EventSystem.current.currentSelectedGameObject.transform.FindChild("Id").GetComponent<Text>().text.ToString();
+        string id = EventSystem.current.currentSelectedGameObject.transform.FindChild("Id").GetComponent<Text>().text;
         Debug.Log("this is button number"+id);
         
         if (id == "0")

@@ -59,9 +59,9 @@ public class HomeData : MonoBehaviour {
 		ishome = true;
 		// A saved user id takes precedence over ChangeMenu.user_id; the device id always comes
 		// from ChangeMenu.
-		if (PlayerPrefs.GetString("valrolor_user_id").ToString() != string.Empty)
+		if (PlayerPrefs.GetString("valrolor_user_id") != string.Empty)
 		{
-			user_id = PlayerPrefs.GetString("valrolor_user_id").ToString();
+			user_id = PlayerPrefs.GetString("valrolor_user_id");
 			device_id = ChangeMenu.device_id;
 		}else{
 			user_id = ChangeMenu.user_id;

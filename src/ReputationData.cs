@@ -84,7 +84,7 @@ public class ReputationData : MonoBehaviour {
 			} 
 			else if (i == 1) 
 			{
-				Debug.Log (("Icount->") + i);
+				Debug.Log ("Icount->" + i);
 				string FUrl = JReputation [Fname] [i]["file_url"].ToString ();
 				JsonData AudioArray = JReputation[Fname] [i]["audios"];
 				if (AudioArray.Count > 0) {

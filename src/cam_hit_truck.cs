@@ -60,7 +60,7 @@ public class cam_hit_truck : MonoBehaviour {
 		// With the 0.5 time scale, the clip runs at 0.15 of normal speed.
 		anim["Take 001"].speed = 0.3f;
 		yield return new WaitForSeconds (6f);
-		cam.parent = (empty.parent).transform .parent;
+		cam.parent = empty.parent.parent;
 		cam.localPosition = new Vector3 (-6, 1, 4);
 		cam.localEulerAngles = new Vector3 (0, 180, 0);
 		Time.timeScale = 1f;
