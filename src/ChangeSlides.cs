@@ -95,8 +95,8 @@ public class ChangeSlides : MonoBehaviour {
         scrMedia.Stop();
         ri.texture = bl;
         small.transform.localPosition = new Vector3(2.29f, 327.0f, 0.0f);
-        small.transform.localEulerAngles = new Vector3(0.0f, 0.0f, 0.0f);
-        small.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        small.transform.localEulerAngles = Vector3.zero;
+        small.transform.localScale = Vector3.one;
         // Clears the static flag so the next play press is treated as a first click.
         PlayVideo.clicked = false;
         load1.SetActive(false);

@@ -54,8 +54,8 @@ public class cam_hit_truck : MonoBehaviour {
 		// With a zero local pose the camera rides the crash rig, and locked tracking stops the
 		// headset from turning the view.
 		cam.parent = empty;
-		cam.localEulerAngles = new Vector3 (0,0,0);
-		cam.localPosition = new Vector3 (0, 0, 0);
+		cam.localEulerAngles = Vector3.zero;
+		cam.localPosition = Vector3.zero;
 		cam.GetComponent<GvrHead> ().trackRotation = false;
 		// With the 0.5 time scale, the clip runs at 0.15 of normal speed.
 		anim["Take 001"].speed = 0.3f;
@@ -72,7 +72,7 @@ public class cam_hit_truck : MonoBehaviour {
 		// Detach first so the next position is in world space.
 		cam.parent = null;
 
-		cam.position = new Vector3 (0, 0, 0);
+		cam.position = Vector3.zero;
 		ambience.Play ();
 		cam.GetComponent<GvrHead> ().trackRotation = true;
 		car_move.mult = 1f;
@@ -83,8 +83,8 @@ public class cam_hit_truck : MonoBehaviour {
 		car5.GetComponent<AudioSource> ().mute = false;
 		car6.GetComponent<AudioSource> ().mute = false;
 		car7.GetComponent<AudioSource> ().mute = false;
-		transform.position = new Vector3 (0,0,0);
-		transform.eulerAngles = new Vector3 (0,0,0);
+		transform.position = Vector3.zero;
+		transform.eulerAngles = Vector3.zero;
 		Time.timeScale = 1f;
 	}
 }
