@@ -47,7 +47,6 @@ public class EngineeringData : MonoBehaviour
         {
             Debug.Log("Success");
             EngineeringJson = JsonMapper.ToObject(data.text);
-            var picture = EngineeringJson["autoplay"].Count > 0 ? EngineeringJson["autoplay"][0]["images"] : null;
             Loading.SetActive(true);
             yield return StartCoroutine(DatasForPrecursor(EngineeringJson, "autoplay"));
             yield return StartCoroutine(DatasForDefualt(EngineeringJson, "default"));
@@ -68,7 +67,6 @@ public class EngineeringData : MonoBehaviour
 
             for (int i = 0; i < JEngineering[Fname].Count; i++)
             {
-                string OrderNumber = JEngineering[Fname][i]["order_no"].ToString();
                 if (i == 0)
                 {
                     string FUrl = JEngineering[Fname][i]["file_url"].ToString();
@@ -111,7 +109,6 @@ public class EngineeringData : MonoBehaviour
                         bundle.Unload(false);
                         sleeve.transform.parent = Pre2Engineering.gameObject.transform;
                         dustboot.transform.parent = Pre2Engineering.gameObject.transform;
-                        sleeve.transform.parent = Pre2Engineering.gameObject.transform;
                         threadedhole.transform.parent = Pre2Engineering.gameObject.transform;
                         gusher.transform.parent = Pre2Engineering.gameObject.transform;
                         housing.transform.parent = Pre2Engineering.gameObject.transform;

@@ -44,7 +44,6 @@ public class ReputationData : MonoBehaviour {
 		{
 			Debug.Log ("Success");
 			ReputationJson = JsonMapper.ToObject (data.text);
-			JsonData picture = ReputationJson ["autoplay"].Count > 0 ? ReputationJson ["autoplay"] [0] ["images"] : null;
 			Loading.SetActive (true);
 			// The three sections run one after another because they share DownloadedData.
 			yield return StartCoroutine(DatasForPrecursor (ReputationJson,"autoplay"));
@@ -59,11 +58,9 @@ public class ReputationData : MonoBehaviour {
 	}
 	IEnumerator DatasForPrecursor(JsonData JReputation,string Fname)
 	{
-		// Only the first entry (image) and the second (audio) are used; later ones only have
-		// order_no read.
+		// Only the first entry (image) and the second (audio) are used.
 		for (int i = 0; i < JReputation [Fname].Count; i++)
 		{
-			string OrderNumber = JReputation [Fname] [i] ["order_no"].ToString ();
 			if (i == 0) 
 			{
 				string FUrl = JReputation [Fname] [i]["file_url"].ToString ();
