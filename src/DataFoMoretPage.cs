@@ -98,7 +98,7 @@ public class DataFoMoretPage : MonoBehaviour {
                     {
                         // The cache key is the video URL with its thumbnail; a thumbnail whose
                         // download had failed is fetched again.
-                        if (HomeData.slide[category,3].MoreUrls[i] == null || HomeData.slide[category,3].MoreThumps[i] == null)
+                        if (HomeData.slide[category,3].MoreUrls[i] == null || HomeData.slide[category,3].MoreThumbs[i] == null)
                         {
                             ThumbName = VideosArray[0]["video_thumb"].ToString();
                             yield return StartCoroutine(GetFile(FileUrl, ThumbName));
@@ -106,8 +106,8 @@ public class DataFoMoretPage : MonoBehaviour {
                             {
                                 Texture2D tx = new Texture2D(1, 1);
                                 DownloadedData.LoadImageIntoTexture(tx);
-                                HomeData.slide[category,3].MoreThumps[i] = Sprite.Create(tx, new Rect(0, 0, tx.width, tx.height), new Vector2(0.5f, 0.5f));
-                                panels[i].transform.FindChild("Button").GetComponent<Image>().sprite = HomeData.slide[category,3].MoreThumps[i];
+                                HomeData.slide[category,3].MoreThumbs[i] = Sprite.Create(tx, new Rect(0, 0, tx.width, tx.height), new Vector2(0.5f, 0.5f));
+                                panels[i].transform.FindChild("Button").GetComponent<Image>().sprite = HomeData.slide[category,3].MoreThumbs[i];
                             }
                             // The URL is stored even when the thumbnail fails.
                             HomeData.slide[category, 3].MoreUrls[i] = FileUrl + VideosArray[0]["name"].ToString();
@@ -115,7 +115,7 @@ public class DataFoMoretPage : MonoBehaviour {
                         }
                         else
                         {
-                            panels[i].transform.FindChild("Button").GetComponent<Image>().sprite = HomeData.slide[category,3].MoreThumps[i];
+                            panels[i].transform.FindChild("Button").GetComponent<Image>().sprite = HomeData.slide[category,3].MoreThumbs[i];
                             panels[i].transform.FindChild("Button").transform.FindChild("Url").GetComponent<Text>().text = HomeData.slide[category,3].MoreUrls[i];
                         }
                         panels[i].gameObject.SetActive(true);
@@ -129,7 +129,7 @@ public class DataFoMoretPage : MonoBehaviour {
                         // The image thumbnail sits under the "video_thumb" key of the image entry.
                         ImageThumb = ImageArray[0]["video_thumb"].ToString();
                         Debug.Log("image is going to take" + ImageThumb);
-                        if (HomeData.slide[category, 3].MoreThumps[i] == null)
+                        if (HomeData.slide[category, 3].MoreThumbs[i] == null)
                         {
                             yield return StartCoroutine(GetFile(FileUrl, ImageThumb));
                             if (DownloadedData.error == null && DownloadedData.text != null)
@@ -137,13 +137,13 @@ public class DataFoMoretPage : MonoBehaviour {
                                 Texture2D tx = new Texture2D(1, 1);
                                 DownloadedData.LoadImageIntoTexture(tx);
                                 Debug.Log("image is got" + DownloadedData);
-                                HomeData.slide[category, 3].MoreThumps[i] = Sprite.Create(tx, new Rect(0, 0, tx.width, tx.height), new Vector2(0.5f, 0.5f));
-                                panelsImages[i].transform.FindChild("Button").GetComponent<Image>().sprite = HomeData.slide[category, 3].MoreThumps[i];
+                                HomeData.slide[category, 3].MoreThumbs[i] = Sprite.Create(tx, new Rect(0, 0, tx.width, tx.height), new Vector2(0.5f, 0.5f));
+                                panelsImages[i].transform.FindChild("Button").GetComponent<Image>().sprite = HomeData.slide[category, 3].MoreThumbs[i];
                             }
                         }
                         else
                         {
-                            panelsImages[i].transform.FindChild("Button").GetComponent<Image>().sprite = HomeData.slide[category, 3].MoreThumps[i];
+                            panelsImages[i].transform.FindChild("Button").GetComponent<Image>().sprite = HomeData.slide[category, 3].MoreThumbs[i];
                         }
                         // Full images are cached separately from thumbnails, so each is retried
                         // independently when missing.

@@ -17,7 +17,7 @@ public class Slides
 	public Sprite video_thumb;
 	public AssetBundle bundle;
 
-	public List<Sprite> MoreThumps;
+	public List<Sprite> MoreThumbs;
 	public List<string> MoreUrls;
 	public List<Sprite> MoreImages;
 }
@@ -77,7 +77,7 @@ public class HomeData : MonoBehaviour {
 			for(int j=0;j<cols;j++){
 				slide [i,j] = new Slides ();
 				slide [i,j].images = new List<Sprite>(); 
-				slide [i, j].MoreThumps = new List<Sprite> ();
+				slide [i, j].MoreThumbs = new List<Sprite> ();
 
 				slide [i, j].MoreImages = new List<Sprite> ();
 				slide [i, j].MoreUrls = new List<string> ();
@@ -86,7 +86,7 @@ public class HomeData : MonoBehaviour {
 				for (int k = 0; k < 20; k++) {
 					slide [i, j].images.Add (null);
 					if (k < 5) {
-						slide [i, j].MoreThumps.Add (null);
+						slide [i, j].MoreThumbs.Add (null);
 						slide [i, j].MoreImages.Add (null);
 						slide [i, j].MoreUrls.Add (null);
 					}
